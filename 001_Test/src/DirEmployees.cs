@@ -46,7 +46,7 @@ namespace Test
             column1.Direction = "";
             column1.FieldHeader = "FIO Smal";
             column1.FieldName = "DirEmployeesFIOSmal";
-            column1.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column1.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column1.ReadOnly = true;
             column1.ShowInDataGrid = false;
             column1.Width = 0;
@@ -55,7 +55,7 @@ namespace Test
             column2.Direction = "";
             column2.FieldHeader = "FIO";
             column2.FieldName = "DirEmployeesFIO";
-            column2.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column2.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column2.ReadOnly = true;
             column2.ShowInDataGrid = true;
             column2.Width = 0;
@@ -64,7 +64,7 @@ namespace Test
             column3.Direction = "";
             column3.FieldHeader = "Date of birth";
             column3.FieldName = "DirEmployeesBirthDate";
-            column3.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.Date;
+            column3.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.DATE;
             column3.ReadOnly = false;
             column3.ShowInDataGrid = false;
             column3.Width = 0;

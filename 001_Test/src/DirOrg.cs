@@ -47,7 +47,7 @@ namespace Test
             column1.Direction = "";
             column1.FieldHeader = "Name";
             column1.FieldName = "DirOrgName";
-            column1.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column1.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column1.ReadOnly = true;
             column1.ShowInDataGrid = true;
             column1.Width = 0;
@@ -56,7 +56,7 @@ namespace Test
             column2.Direction = "";
             column2.FieldHeader = "EDRPO";
             column2.FieldName = "DirOrgEDRPO";
-            column2.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column2.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column2.ReadOnly = true;
             column2.ShowInDataGrid = false;
             column2.Width = 120;
@@ -65,7 +65,7 @@ namespace Test
             column3.Direction = "";
             column3.FieldHeader = "Adress";
             column3.FieldName = "DirOrgAdress";
-            column3.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column3.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column3.ReadOnly = true;
             column3.ShowInDataGrid = false;
             column3.Width = 0;
@@ -74,7 +74,7 @@ namespace Test
             column4.Direction = "";
             column4.FieldHeader = "Account";
             column4.FieldName = "Account";
-            column4.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column4.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column4.ReadOnly = false;
             column4.ShowInDataGrid = true;
             column4.Width = 0;

@@ -51,7 +51,7 @@ namespace Test
             column1.Direction = "";
             column1.FieldHeader = "№";
             column1.FieldName = "DocPowerOfAttorneyNumber";
-            column1.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column1.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column1.ReadOnly = true;
             column1.ShowInDataGrid = true;
             column1.Width = 120;
@@ -60,7 +60,7 @@ namespace Test
             column2.Direction = "";
             column2.FieldHeader = "Date";
             column2.FieldName = "DocPowerOfAttorneyDate";
-            column2.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.DateTime;
+            column2.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.DATE;
             column2.ReadOnly = true;
             column2.ShowInDataGrid = true;
             column2.Width = 75;
@@ -69,7 +69,7 @@ namespace Test
             column3.Direction = "";
             column3.FieldHeader = "Adress";
             column3.FieldName = "DocPowerOfAttorneyAdress";
-            column3.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.String;
+            column3.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.TEXT;
             column3.ReadOnly = false;
             column3.ShowInDataGrid = false;
             column3.Width = 0;
@@ -78,7 +78,7 @@ namespace Test
             column4.Direction = "DirEmployees";
             column4.FieldHeader = "The general director";
             column4.FieldName = "DocPowerOfAttorneyGenDirFIO";
-            column4.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.Direction;
+            column4.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.INTEGER;
             column4.ReadOnly = true;
             column4.ShowInDataGrid = true;
             column4.Width = 75;
@@ -87,7 +87,7 @@ namespace Test
             column5.Direction = "DirEmployees";
             column5.FieldHeader = "Users";
             column5.FieldName = "DocPowerOfAttorneyUsers";
-            column5.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.Direction;
+            column5.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.INTEGER;
             column5.ReadOnly = true;
             column5.ShowInDataGrid = true;
             column5.Width = 0;
@@ -96,7 +96,7 @@ namespace Test
             column6.Direction = "";
             column6.FieldHeader = "Period of";
             column6.FieldName = "DocPowerOfAttorneyPeriodOf";
-            column6.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.DateTime;
+            column6.FieldType = SelreTo.DataGridViewTh.Column.FildsTypes.DATE;
             column6.ReadOnly = false;
             column6.ShowInDataGrid = false;
             column6.Width = 0;

@@ -159,7 +159,8 @@ namespace SelreTo
                             textBoxColumn.HeaderText = columns[i].FieldHeader;
                             textBoxColumn.ValueType = typeof(string);
                             textBoxColumn.AutoSizeMode = columns[i].AutoSizeColumnMode;
-                            textBoxColumn.Width = columns[i].Width;
+                            // Width 0 keeps the default width; the grid rejects widths under MinimumWidth.
+                            if (columns[i].Width > 0) textBoxColumn.Width = columns[i].Width;
                             textBoxColumn.ReadOnly = columns[i].ReadOnly;
                             this.dG.Columns.Add(textBoxColumn);
                         }

@@ -101,7 +101,7 @@ namespace SelreTo
                     // CityID=15".
                     string sqlStrUC = "SELECT " + selectPole + " FROM " + param[0] + " WHERE " + param[0] + "ID=" + IntegerLiteral(param[1]);
 
-                    Conn = new ZenlerixConnectionExecute(Zenlerix.Setings.Local_Or_Lan, Zenlerix.Setings.patch_ZB);//имя сервера
+                    Conn = new ZenlerixConnectionExecute(Setings.Local_Or_Lan, Setings.patch_ZB);//имя сервера
                     //открываем коннект
                     Conn.Open();
                     ZenlerixCommandExecute cmd = new ZenlerixCommandExecute(sqlStrUC, Conn);
@@ -250,7 +250,7 @@ namespace SelreTo
                         ALControlType.Add("DATE");
                         ALControlDataField.Add(tb.UCDataField);
                         ALControlValue.Add(
-                        Zenlerix.Setings.DateToZenlerixDate(tb.dateTimePicker1.Value.ToString()));
+                        Setings.DateToZenlerixDate(tb.dateTimePicker1.Value.ToString()));
                     }
                 }
 
@@ -343,7 +343,7 @@ namespace SelreTo
                 // E.g. "INSERT INTO City (Name, CountryID)values(@Name, 3)".
                 string sqlStrUC = "INSERT INTO " + param[0] + " (" + selectPole + ")" + "values" + "(" + selectValue + ")";
 
-                Conn = new ZenlerixConnectionExecute(Zenlerix.Setings.Local_Or_Lan, Zenlerix.Setings.patch_ZB);//имя сервера
+                Conn = new ZenlerixConnectionExecute(Setings.Local_Or_Lan, Setings.patch_ZB);//имя сервера
                 //открываем коннект
                 Conn.Open();
 
@@ -430,7 +430,7 @@ namespace SelreTo
 
                 string sqlStrUC = "UPDATE " + param[0] + " SET " + selectPole + " WHERE " + param[0] + "ID=" + IntegerLiteral(param[1]);
 
-                Conn = new ZenlerixConnectionExecute(Zenlerix.Setings.Local_Or_Lan, Zenlerix.Setings.patch_ZB);//имя сервера
+                Conn = new ZenlerixConnectionExecute(Setings.Local_Or_Lan, Setings.patch_ZB);//имя сервера
                 //открываем коннект
                 Conn.Open();
                 ZenlerixCommandExecute cmd = new ZenlerixCommandExecute(sqlStrUC, Conn);

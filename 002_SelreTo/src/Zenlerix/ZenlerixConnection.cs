@@ -320,6 +320,15 @@ namespace SelreTo.Zenlerix
         public ZenlerixConnectionLan conLan;
         public string Zb = "";
 
+        /// <summary>
+        /// Значения Local_Or_Lan: локальная база или сервер.
+        /// </summary>
+        public static class Conn
+        {
+            public const short LocalBase = 0;
+            public const short LanBase = 1;
+        }
+
         public ZenlerixConnectionExecute(short pLocal_Or_Lan, string pZb_str)
         {
 

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SelreTo;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Answers the modal windows a call opens, in order, from a WinForms timer started before the
+    /// call. A message box that no step expects is closed and fails the run.
+    /// </summary>
+    public sealed class Modals
+    {
+        private readonly Queue<Tuple<Func<Form, bool>, Action<Form>, string>> steps = new Queue<Tuple<Func<Form, bool>, Action<Form>, string>>();
+        private readonly List<string> unexpected = new List<string>();
+        public readonly List<string> Messages = new List<string>();
+
+        public static string Text(Form f)
+        {
+            FieldInfo field = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return field == null ? f.Text : (string)field.GetValue(f);
+        }
+
+        public static bool IsMessage(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm";
+        }
+
+        /// <summary>Expects a message box holding text and presses its button.</summary>
+        public Modals Box(string text, string button = "OK")
+        {
+            return On(f => IsMessage(f) && Text(f).Contains(text), f => Press(f, button), "box '" + text + "'");
+        }
+
+        public Modals On<T>(Action<T> act) where T : Form
+        {
+            return On(f => f is T, f => act((T)f), typeof(T).Name);
+        }
+
+        public Modals On(Func<Form, bool> match, Action<Form> act, string what)
+        {
+            steps.Enqueue(Tuple.Create(match, act, what));
+            return this;
+        }
+
+        public void Run(Action call)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            DateTime end = DateTime.Now.AddSeconds(60);
+            bool pending = false;
+            timer.Tick += delegate
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                if (top == null || pending)
+                    return;
+                if (DateTime.Now > end)
+                {
+                    unexpected.Add("timed out on " + top.GetType().Name + ": " + Text(top));
+                    Close(top);
+                    return;
+                }
+                if (steps.Count > 0 && steps.Peek().Item1(top))
+                {
+                    Action<Form> act = steps.Dequeue().Item2;
+                    if (IsMessage(top))
+                        Messages.Add(Text(top));
+                    // Acts from the message loop, so that the timer answers what the act opens.
+                    pending = true;
+                    top.BeginInvoke((MethodInvoker)delegate
+                    {
+                        pending = false;
+                        act(top);
+                    });
+                }
+                else if (IsMessage(top))
+                {
+                    unexpected.Add(Text(top));
+                    Close(top);
+                }
+            };
+            timer.Start();
+            try
+            {
+                call();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            Assert.True(unexpected.Count == 0, string.Join("\n----\n", unexpected));
+            Assert.Empty(steps.Select(s => s.Item3));
+        }
+
+        private static void Close(Form f)
+        {
+            f.DialogResult = DialogResult.Cancel;
+            f.Close();
+        }
+
+        public static void Press(Control parent, string text)
+        {
+            Button button = All<Button>(parent).First(b => b.Text == text);
+            button.PerformClick();
+        }
+
+        public static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                    yield return (T)c;
+                foreach (T inner in All<T>(c))
+                    yield return inner;
+            }
+        }
+
+        public static void Click(Control parent, string item)
+        {
+            foreach (ToolStrip strip in All<ToolStrip>(parent))
+                foreach (ToolStripItem i in strip.Items)
+                    if (i.Name == item)
+                    {
+                        i.PerformClick();
+                        return;
+                    }
+            throw new InvalidOperationException("no tool " + item);
+        }
+
+        /// <summary>Raises KeyDown on a control as a key press would.</summary>
+        public static void Key(Control c, Keys key)
+        {
+            MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            onKeyDown.Invoke(c, new object[] { new KeyEventArgs(key) });
+        }
+    }
+
+    /// <summary>
+    /// A local database as a completed login leaves Setings: a temp folder with lo.dat in Get/.
+    /// </summary>
+    public static class Local
+    {
+        public static string Start()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "backend-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "Get"));
+            string lo = Path.Combine(Path.GetDirectoryName(typeof(Local).Assembly.Location), "Get", "lo.dat");
+            File.Copy(lo, Path.Combine(dir, "Get", "lo.dat"));
+            Setings.Application_StartupPath = dir;
+            Setings.patch_ZB = "\\Get\\lo.dat";
+            Setings.Local_Or_Lan = 0;
+            Setings.exit = false;
+            return dir;
+        }
+
+        public static DataGridView Grid(Form list)
+        {
+            return Modals.All<DataGridView>(list).First();
+        }
+
+        public static List<string> Column(Form list, string column)
+        {
+            return Grid(list).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        public static T Field<T>(Form form, string dataField) where T : Control
+        {
+            return Modals.All<T>(form).First(c => (string)c.GetType().GetProperty("UCDataField").GetValue(c) == dataField);
+        }
+    }
+}
