@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Mono.Data.Sqlite;
 using SelreTo;
 using Xunit;
 
@@ -20,6 +21,8 @@ namespace Tests
         private readonly Queue<Tuple<Func<Form, bool>, Action<Form>, string>> steps = new Queue<Tuple<Func<Form, bool>, Action<Form>, string>>();
         private readonly List<string> unexpected = new List<string>();
         public readonly List<string> Messages = new List<string>();
+        /// <summary>The innermost Run answers; an outer one waits until it returns.</summary>
+        private static Modals active;
 
         public static string Text(Form f)
         {
@@ -58,7 +61,7 @@ namespace Tests
             timer.Tick += delegate
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                if (top == null || pending)
+                if (top == null || pending || active != this)
                     return;
                 if (DateTime.Now > end)
                 {
@@ -76,7 +79,14 @@ namespace Tests
                     top.BeginInvoke((MethodInvoker)delegate
                     {
                         pending = false;
-                        act(top);
+                        try
+                        {
+                            act(top);
+                        }
+                        catch (Exception ex)
+                        {
+                            unexpected.Add(ex.ToString());
+                        }
                     });
                 }
                 else if (IsMessage(top))
@@ -85,6 +95,8 @@ namespace Tests
                     Close(top);
                 }
             };
+            Modals outer = active;
+            active = this;
             timer.Start();
             try
             {
@@ -94,6 +106,7 @@ namespace Tests
             {
                 timer.Stop();
                 timer.Dispose();
+                active = outer;
             }
             Assert.True(unexpected.Count == 0, string.Join("\n----\n", unexpected));
             Assert.Empty(steps.Select(s => s.Item3));
@@ -158,6 +171,22 @@ namespace Tests
             Setings.Local_Or_Lan = 0;
             Setings.exit = false;
             return dir;
+        }
+
+        /// <summary>Runs SQL on the test database and returns the first column of each row.</summary>
+        public static List<string> Sql(string sql)
+        {
+            string path = Path.Combine(Setings.Application_StartupPath, "Get", "lo.dat");
+            List<string> rows = new List<string>();
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + path + ";Version=3"))
+            {
+                conn.Open();
+                using (SqliteCommand cmd = new SqliteCommand(sql, conn))
+                using (SqliteDataReader reader = cmd.ExecuteReader())
+                    while (reader.Read())
+                        rows.Add(Convert.ToString(reader.GetValue(0)));
+            }
+            return rows;
         }
 
         public static DataGridView Grid(Form list)

@@ -1040,6 +1040,10 @@ namespace SelreTo
             {
                 Edit();
             }
+            if (e.KeyCode == Keys.F5)
+            {
+                RefreshDG();
+            }
             if (e.KeyCode == Keys.F6 || e.KeyCode == Keys.Insert)
             {
                 New();

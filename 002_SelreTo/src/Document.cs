@@ -178,6 +178,8 @@ namespace SelreTo {
             tBFontDown.Text = " ";
             tBFontDown.ToolTipText = "Уменьшить шрифт";
             tBFontDown.Click += tBFontDown_Click;
+            // printDocument1
+            printDocument1.PrintPage += printDocument1_PrintPage;
             // printDialog1
             printDialog1.Document = printDocument1;
             printDialog1.UseEXDialog = true;
@@ -382,6 +384,25 @@ namespace SelreTo {
             }
             // The reader is closed whether or not the user confirmed printing.
             m_myReader.Close();
+        }
+
+        /// <summary>
+        /// Prints the lines read from m_myReader with printFont inside the margins, as many as fit
+        /// on the page; the rest go on the next page.
+        /// </summary>
+        private void printDocument1_PrintPage(object sender, PrintPageEventArgs e) {
+            float lineHeight = printFont.GetHeight(e.Graphics);
+            int linesPerPage = (int)(e.MarginBounds.Height / lineHeight);
+            float y = e.MarginBounds.Top;
+            string line = null;
+            for (int count = 0; count < linesPerPage && (line = m_myReader.ReadLine()) != null; count++) {
+                e.Graphics.DrawString(line, printFont, Brushes.Black, e.MarginBounds.Left, y, new StringFormat());
+                y += lineHeight;
+            }
+            e.HasMorePages = line != null && m_myReader.Peek() != -1;
+            if (e.HasMorePages) {
+                m_PrintPageNumber++;
+            }
         }
 
         private void bSave_Click(object sender, EventArgs e) {
