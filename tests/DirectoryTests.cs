@@ -10,14 +10,14 @@ namespace Tests
 {
     public class DirectoryTests
     {
-        private static DirOrg OpenOrganizations()
+        internal static DirOrg OpenOrganizations()
         {
             DirOrg list = new DirOrg();
             new Modals().Box("не найдена", "Yes").Box("SQL").Run(() => list.Show());
             return list;
         }
 
-        private static void NewOrganization(DirOrg list, string name, string account)
+        internal static void NewOrganization(DirOrg list, string name, string account)
         {
             new Modals().On<DirOrgNewEdit>(f =>
             {
@@ -27,10 +27,23 @@ namespace Tests
             }).Box("Данные сохранены").Run(() => Modals.Click(list, "bNew"));
         }
 
-        private static void Select(DirOrg list, int row, string column = "DirOrgName")
+        internal static void Select(DirOrg list, int row, string column = "DirOrgName")
         {
             DataGridView grid = Local.Grid(list);
             grid.CurrentCell = grid.Rows[row].Cells[column];
+        }
+
+        /// <summary>Edits a row with F2: the form shows the row's name, and Save stores the new one.</summary>
+        internal static void Rename(DirOrg list, int row, string from, string to)
+        {
+            Select(list, row);
+            new Modals().On<DirOrgNewEdit>(f =>
+            {
+                TextBoxTh name = Local.Field<TextBoxTh>(f, "DirOrgName");
+                Assert.Equal(from, name.textBox1.Text);
+                name.textBox1.Text = to;
+                Modals.Press(f, "Save");
+            }).Box("Данные сохранены").Run(() => Modals.Key(Local.Grid(list), Keys.F2));
         }
 
         [Fact]
@@ -42,14 +55,7 @@ namespace Tests
             NewOrganization(list, "Beta", "UA-2");
             Assert.Equal(new[] { "Acme", "Beta" }, Local.Column(list, "DirOrgName"));
 
-            Select(list, 0);
-            new Modals().On<DirOrgNewEdit>(f =>
-            {
-                TextBoxTh name = Local.Field<TextBoxTh>(f, "DirOrgName");
-                Assert.Equal("Acme", name.textBox1.Text);
-                name.textBox1.Text = "Acme Ltd";
-                Modals.Press(f, "Save");
-            }).Box("Данные сохранены").Run(() => Modals.Key(Local.Grid(list), Keys.F2));
+            Rename(list, 0, "Acme", "Acme Ltd");
             Select(list, 1);
             new Modals().On<DirOrgNewEdit>(f =>
             {

@@ -16,7 +16,7 @@ namespace Tests
     {
         private const string Template = "Power of attorney No [[[num]]] of [[[date]]]\nDirector [[[dir]]] trusts [[[user]]], [[[adr]]], until [[[till]]].\nEnd\n";
 
-        private static void Tables()
+        internal static void Tables()
         {
             Local.Sql("CREATE TABLE DirEmployees (DirEmployeesID INTEGER PRIMARY KEY AUTOINCREMENT, DirEmployeesDel INTEGER DEFAULT 0 NOT NULL, DirEmployeesFIOSmal TEXT, DirEmployeesFIO TEXT, DirEmployeesBirthDate DATE)");
             Local.Sql("INSERT INTO DirEmployees (DirEmployeesFIOSmal, DirEmployeesFIO, DirEmployeesBirthDate) VALUES ('Ivanov I.', 'Ivanov Ivan', '1980-02-01'), ('Petrov P.', 'Petrov Petr', '1985-03-04')");
@@ -33,7 +33,7 @@ namespace Tests
         }
 
         /// <summary>Opens the edit form for a new record, writes the template and its placeholders, and saves the design.</summary>
-        private static void Design()
+        internal static void Design()
         {
             DocPowerOfAttorneyNewEdit form = new DocPowerOfAttorneyNewEdit();
             form.Tag = new string[] { "DocPowerOfAttorney", "0" };

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
@@ -155,6 +158,27 @@ namespace Tests
         }
     }
 
+    /// <summary>A stand-in server from this folder, started with mono on a free port of this machine.</summary>
+    public static class Stub
+    {
+        public static readonly string Dir = Path.GetDirectoryName(typeof(Stub).Assembly.Location);
+
+        public static Process Start(string exe, out int port, string args)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Process process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, exe) + "\" " + port + " " + args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            process.StandardOutput.ReadLine();
+            return process;
+        }
+    }
+
     /// <summary>
     /// A local database as a completed login leaves Setings: a temp folder with lo.dat in Get/.
     /// </summary>
@@ -164,7 +188,7 @@ namespace Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "backend-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "Get"));
-            string lo = Path.Combine(Path.GetDirectoryName(typeof(Local).Assembly.Location), "Get", "lo.dat");
+            string lo = Path.Combine(Stub.Dir, "Get", "lo.dat");
             File.Copy(lo, Path.Combine(dir, "Get", "lo.dat"));
             Setings.Application_StartupPath = dir;
             Setings.patch_ZB = "\\Get\\lo.dat";

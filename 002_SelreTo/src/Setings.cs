@@ -24,6 +24,9 @@ namespace SelreTo
         public static bool exit = true;
         public static bool MessFull = false;
         public static bool MessSendToMail = false;
+        //SMTP-сервер, через который SysSendMessage отправляет сообщения об ошибках
+        public static string SmtpServer = "smtp.mail.ru";
+        public static int SmtpPort = 25;
         public static string DateToZenlerixDate(string data_)
         {
             // Parses with the current culture's date format and throws FormatException on text it

@@ -16,7 +16,7 @@ namespace SelreTo
         {
             try
             {
-                SmtpClient client = new SmtpClient("smtp.mail.ru", 25);
+                SmtpClient client = new SmtpClient(Setings.SmtpServer, Setings.SmtpPort);
 
                 client.Credentials = new NetworkCredential("SMTP_USER", "SMTP_PASSWORD");
                 MailMessage message = new MailMessage();
@@ -44,7 +44,7 @@ namespace SelreTo
         {
             try
             {
-                SmtpClient client = new SmtpClient("smtp.mail.ru", 25);
+                SmtpClient client = new SmtpClient(Setings.SmtpServer, Setings.SmtpPort);
 
                 client.Credentials = new NetworkCredential("SMTP_USER", "SMTP_PASSWORD");
                 MailMessage message = new MailMessage();
