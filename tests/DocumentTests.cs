@@ -220,6 +220,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ZoomStepsInAndOutAndBackTo100()
+        {
+            Document d = new Document(null);
+            d.Show();
+            Modals.Click(d, "tBFontUp");
+            Modals.Click(d, "tBFontUp");
+            Assert.Equal(1.07f * 1.07f, d.sysRichTextBoxEvd1.ZoomFactor, 3);
+            Modals.Click(d, "tBFontDown");
+            Assert.Equal(1.07f, d.sysRichTextBoxEvd1.ZoomFactor, 3);
+            Modals.Click(d, "tBFont");
+            Assert.Equal(1f, d.sysRichTextBoxEvd1.ZoomFactor);
+            d.Close();
+        }
+
+        [Fact]
         public void ClipboardSymbolStripsTheMarkers()
         {
             Document d = new Document(null);
