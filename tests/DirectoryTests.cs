@@ -116,7 +116,7 @@ namespace Tests
         }
 
         [Fact]
-        public void FindGoesToTheFirstMatchAndF5ShowsNewRows()
+        public void FindGoesToTheFirstMatchF5ShowsNewRowsAndEscCloses()
         {
             Local.Start();
             DirOrg list = OpenOrganizations();
@@ -134,7 +134,8 @@ namespace Tests
             onKeyPress.Invoke(search.TextBox, new object[] { new KeyPressEventArgs((char)13) });
             Assert.Equal(2, Local.Grid(list).CurrentCell.RowIndex);
             Assert.Equal("DirOrgName", Local.Grid(list).CurrentCell.OwningColumn.Name);
-            list.Close();
+            Modals.Key(Local.Grid(list), Keys.Escape);
+            Assert.True(list.IsDisposed);
         }
 
         [Fact]
