@@ -128,8 +128,6 @@ namespace SelreTo.Zenlerix
         /// </summary>
         public long GetBytes(int i, long fieldOffset, byte[] buffer, int bufferOffset, int length)
         {
-            if (buffer != null)
-                length = (int)Math.Min(length, buffer.Length - bufferOffset);
             return reader.GetBytes(i, fieldOffset, buffer, bufferOffset, length);
         }
     }
