@@ -23,7 +23,6 @@ namespace Tests
     {
         private readonly Queue<Tuple<Func<Form, bool>, Action<Form>, string>> steps = new Queue<Tuple<Func<Form, bool>, Action<Form>, string>>();
         private readonly List<string> unexpected = new List<string>();
-        public readonly List<string> Messages = new List<string>();
         /// <summary>The innermost Run answers; an outer one waits until it returns.</summary>
         private static Modals active;
 
@@ -75,8 +74,6 @@ namespace Tests
                 if (steps.Count > 0 && steps.Peek().Item1(top))
                 {
                     Action<Form> act = steps.Dequeue().Item2;
-                    if (IsMessage(top))
-                        Messages.Add(Text(top));
                     // Acts from the message loop, so that the timer answers what the act opens.
                     pending = true;
                     top.BeginInvoke((MethodInvoker)delegate
