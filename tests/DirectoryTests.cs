@@ -113,6 +113,10 @@ namespace Tests
             shown.SelectedIndex = 1;
             Assert.Equal(new[] { "Beta" }, Local.Column(list, "DirOrgName"));
             list.Close();
+            DirOrg again = new DirOrg();
+            again.Show();
+            Assert.Equal(new[] { "Beta" }, Local.Column(again, "DirOrgName"));
+            again.Close();
         }
 
         [Fact]
@@ -126,6 +130,11 @@ namespace Tests
             Local.Sql("INSERT INTO DirOrg (DirOrgName, Account) VALUES ('Delta', '4')");
             Modals.Key(Local.Grid(list), Keys.F5);
             Assert.Equal(new[] { "Acme", "Beta", "Gamma", "Delta" }, Local.Column(list, "DirOrgName"));
+            // The refresh keeps the cursor on its row (ID 2), not on ID 12.
+            Local.Sql("INSERT INTO DirOrg (DirOrgName, Account) VALUES " + string.Join(", ", Enumerable.Range(5, 8).Select(i => "('Org " + i + "', '" + i + "')")));
+            Select(list, 1);
+            Modals.Key(Local.Grid(list), Keys.F5);
+            Assert.Equal(1, Local.Grid(list).CurrentCell.RowIndex);
 
             Select(list, 0);
             ToolStripTextBox search = Modals.All<ToolStrip>(list).SelectMany(s => s.Items.OfType<ToolStripTextBox>()).First();

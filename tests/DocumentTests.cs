@@ -14,7 +14,7 @@ namespace Tests
 {
     public class DocumentTests
     {
-        private const string Template = "Power of attorney No [[[num]]] of [[[date]]]\nDirector [[[dir]]] trusts [[[user]]], [[[adr]]], until [[[till]]].\nEnd\n";
+        private const string Template = "[[[num]]] is the power of attorney of [[[date]]]\nDirector [[[dir]]] trusts [[[user]]], [[[adr]]], until [[[till]]]";
 
         internal static void Tables()
         {
@@ -121,7 +121,7 @@ namespace Tests
                 shown = d.sysRichTextBoxEvd1.Text;
                 d.Close();
             }).Box("Сохранить запись", "Yes").Box("Данные сохранены").Run(() => Modals.Click(list, "bNew"));
-            Assert.Contains("No 15 of " + new DateTime(2026, 1, 15).ToString(), shown);
+            Assert.StartsWith("15 is the power of attorney of " + new DateTime(2026, 1, 15).ToString(), shown);
             Assert.Contains("Director Ivanov I. trusts Petrov Petr, Kyiv, until " + new DateTime(2026, 12, 31).ToString(), shown);
             Assert.DoesNotContain("[[[", shown);
             Assert.Equal(new[] { "15" }, Local.Column(list, "DocPowerOfAttorneyNumber"));
@@ -136,7 +136,7 @@ namespace Tests
                 shown = d.sysRichTextBoxEvd1.Text;
                 d.Close();
             }).Box("Сохранить запись", "Yes").Box("Данные сохранены").Run(() => Modals.Key(Local.Grid(list), Keys.F2));
-            Assert.Contains("No 16 of", shown);
+            Assert.StartsWith("16 is", shown);
             Assert.Equal(new[] { "16" }, Local.Column(list, "DocPowerOfAttorneyNumber"));
             Assert.Equal(new[] { "2026-12-31" }, Local.Sql("SELECT DocPowerOfAttorneyPeriodOf || '' FROM DocPowerOfAttorney"));
             list.Close();
@@ -243,6 +243,10 @@ namespace Tests
             RichTextBox box = new RichTextBox();
             box.Rtf = rtf;
             Assert.Equal("Hello world!", box.Text.Trim());
+            // Without its closing marker "&&&" is plain text.
+            d.clipboard_Symbol1("{\\rtf1\\ansi $^^R&&&D}");
+            box.Rtf = (string)Clipboard.GetData(DataFormats.Rtf);
+            Assert.Equal("R&&&D", box.Text.Trim());
         }
     }
 }

@@ -112,9 +112,9 @@ namespace SelreTo
             get { return columns; }
             set
             {
-                // The setter ignores a new list while the current one is empty. The designer fills
-                // the Content-serialized list through the getter instead.
-                if (columns.Count > 0)
+                // The designer fills the Content-serialized list through the getter; code may also
+                // assign a whole list.
+                if (value != null)
                 {
                     columns = value;
                     this.Invalidate();
@@ -198,11 +198,10 @@ namespace SelreTo
                 DataGridViewFill();
             }            
 
-            RefreshDG();
             // Setting the index before b_RefreshDG is true raises SelectedIndexChanged without
-            // reloading, so the initial load runs only once. The first load already ran with no
-            // selection (index -1), so deleted rows are shown until the next refresh.
+            // reloading, so the initial load runs only once, already hiding deleted rows.
             this.cBDel.SelectedIndex = 1;
+            RefreshDG();
             b_RefreshDG = true;
         }
 
@@ -743,8 +742,7 @@ namespace SelreTo
                 #endregion
                 
                 #region Загружаем данные из БД в DataGridView
-                // "0" is the fallback when the grid is empty. Because the match uses Contains, any
-                // ID containing a 0 can still be selected.
+                // "0" is the fallback when the grid is empty; no row has that ID.
                 string currentID="0"; // Будет хранить индентификатор для той строки на которой стоит сейчас курсор
                 if (dG.Rows.Count > 0)
                 {
@@ -754,7 +752,7 @@ namespace SelreTo
                 }
                 
                 // The grid is hidden while rows are added one by one and shown again once the
-                // cursor is restored. If an exception hits in between, the grid is left hidden.
+                // cursor is restored, or by the catch below.
                 dG.Visible = false;
                 dG.Rows.Clear();
 
@@ -825,7 +823,7 @@ namespace SelreTo
                 for (int t = 0; t < dG.RowCount; t++) // Устанавливаем курсор в DG на запись, если это возможно
                 {
                     // Ищем нужную запись
-                    if (this.dG[0, t].FormattedValue.ToString().Contains(currentID.Trim()))
+                    if (this.dG[0, t].FormattedValue.ToString() == currentID.Trim())
                     {
                         this.dG.CurrentCell = this.dG[0, t];
                     }
@@ -840,6 +838,7 @@ namespace SelreTo
                     vCn.Close();
                 }
                 catch { }
+                dG.Visible = true;
                 MessageBox.Show(ec.Message.ToString());
             }
         }
@@ -912,7 +911,7 @@ namespace SelreTo
                     for (int t = 0; t < dG.RowCount; t++) // Устанавливаем курсор в DG на редактированную запись, если это возможно
                     {
                         // Ищем нужную запись
-                        if (this.dG[0, t].FormattedValue.ToString().Contains(currentID.Trim()))
+                        if (this.dG[0, t].FormattedValue.ToString() == currentID.Trim())
                         {
                             this.dG.CurrentCell = this.dG[0, t];
                             break;

@@ -69,6 +69,7 @@ namespace SelreTo
                     frm.rtf = this.UCDocPanel.Rtf;
                     frm.tag = this.Tag.ToString();
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
                 else
                 {

@@ -74,7 +74,7 @@ namespace SelreTo
             if (frm.Tag == null) return;
             // Tag must be a string[]; anything else throws InvalidCastException here.
             param = (string[])frm.Tag;
-            // Tag now marks the form state: "Closed" after load, and bSave_Click sets "Saved".
+            // Tag now marks the form state: "Closed" after load, and a successful save sets "Saved".
             frm.Tag = "Closed";
 
             
@@ -157,11 +157,12 @@ namespace SelreTo
                         if (c.GetType().FullName == "SelreTo.TextBoxButtonTh")
                         {
                             TextBoxButtonTh tb = c as TextBoxButtonTh;
-                            	
+                            // A NULL lookup column leaves the control empty.
+                            if (Convert.ToString(tb.textBox1.Tag).Trim() == "")
+                                continue;
                             // E.g. UCDirection "Country", UCDirDataFieldName "CountryName", Tag
-                            // "3": "SELECT CountryName FROM Country WHERE CountryID=3". Tag must
-                            // hold an integer here; otherwise the whole pass ends in the catch
-                            // below.
+                            // "3": "SELECT CountryName FROM Country WHERE CountryID=3". A Tag that
+                            // is not an integer ends the whole pass in the catch below.
                             string sqlStrUC_Z = "SELECT " + tb.UCDirDataFieldName + " FROM " +
                             tb.UCDirection + " WHERE " + tb.UCDirection + "ID=" + IntegerLiteral(tb.textBox1.Tag);
 
@@ -362,8 +363,9 @@ namespace SelreTo
                  
                 //закрываем форму
                 MessageBox.Show("Данные сохранены !!!");
-                // The form closes only after the command succeeds. On failure the catch shows the
-                // error and the form stays open.
+                // The form closes, marked saved, only after the command succeeds. On failure the
+                // catch shows the error and the form stays open.
+                frm.Tag = "Saved";
                 frm.Close();
 
             }
@@ -446,6 +448,7 @@ namespace SelreTo
                 
                 //закрываем форму
                 MessageBox.Show("Данные сохранены !!!");
+                frm.Tag = "Saved";
                 frm.Close();
             }
             catch (System.Exception ex)
@@ -465,11 +468,6 @@ namespace SelreTo
                 InsertDB();
             else
                 UpdateDB();
-            
-            
-            // Runs after InsertDB or UpdateDB returns. On success the form has already been closed
-            // there.
-            frm.Tag = "Saved";
         }
 
     }

@@ -296,11 +296,10 @@ namespace SelreTo {
                     char ch1 = sb[i + 1];
                     if (ch1.ToString() == "&") {
                         char ch2 = sb[i + 2];
-                        if (ch2.ToString() == "&") {
+                        if (ch2.ToString() == "&" && sb.ToString().IndexOf("&&#", i + 3) != -1) {
                             SS = true;
                             // Skips past "&&&" and then everything up to and including the closing
-                            // "&&#"; if no closing marker follows, the inner loop runs off the end
-                            // of the buffer.
+                            // "&&#"; without a closing marker "&&&" stays as plain text.
                             i = i + 3;
                             while (true) {
                                 ch = sb[i];
@@ -350,6 +349,7 @@ namespace SelreTo {
                 // Loading the text into a temporary rich-text box and reading Rtf back puts the
                 // clipboard content through the control's RTF parser.
                 Clipboard.SetData(DataFormats.Rtf, r.Rtf);
+                r.Dispose();
             }
         }
 
@@ -357,11 +357,15 @@ namespace SelreTo {
             var fileDialog = new SaveFileDialog();
             var result = fileDialog.ShowDialog();
             if (result == DialogResult.OK) {
-                // The chosen file name always gets ".doc" appended, so "report" becomes
+                // The chosen file name gets ".doc" unless it has it, so "report" becomes
                 // "report.doc"; the content is RTF, not a binary Word file.
-                sysRichTextBoxEvd1.SaveFile(fileDialog.FileName + ".doc", RichTextBoxStreamType.RichText);
+                string fileName = fileDialog.FileName;
+                if (!fileName.EndsWith(".doc", StringComparison.OrdinalIgnoreCase)) {
+                    fileName += ".doc";
+                }
+                sysRichTextBoxEvd1.SaveFile(fileName, RichTextBoxStreamType.RichText);
                 var processStartInfo = new System.Diagnostics.Process();
-                processStartInfo.StartInfo.FileName = fileDialog.FileName + ".doc";
+                processStartInfo.StartInfo.FileName = fileName;
                 processStartInfo.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
                 // Opens the saved file with whatever program the shell associates with ".doc".
                 processStartInfo.Start();

@@ -372,8 +372,8 @@ namespace SelreTo
                 }
 
                 param = (string[])frm.Tag;
-                // "Closed" marks that the parameters were used. bSave_Click later sets "Saved" so
-                // the grid knows to refresh.
+                // "Closed" marks that the parameters were used. A successful save later sets
+                // "Saved" so the grid knows to refresh.
                 frm.Tag = "Closed";
 
                 ControlsRead(true);
@@ -491,7 +491,9 @@ namespace SelreTo
                             if (o.GetType().FullName == "SelreTo.TextBoxButtonTh")
                             {
                                 TextBoxButtonTh textboxbutton = o as TextBoxButtonTh;
-                                
+                                // A NULL lookup column leaves the control empty.
+                                if (Convert.ToString(textboxbutton.textBox1.Tag).Trim() == "")
+                                    continue;
 
                                 //Формируем запрос для заполнения поля из справочника
                                 string com2 = "SELECT " + textboxbutton.UCDirDataFieldName + " FROM " + textboxbutton.UCDirection + " WHERE " + textboxbutton.UCDirection + "ID=" + ToSqlInteger(textboxbutton.textBox1.Tag); ;
@@ -667,8 +669,9 @@ namespace SelreTo
 
                 MessageBox.Show("Данные сохранены !!!");
 
-                // The form is closed only after a successful save. On an error it stays open with
-                // the entered data.
+                // The form is closed, marked saved, only after a successful save. On an error it
+                // stays open with the entered data.
+                frm.Tag = "Saved";//Семафор для обновления таблици в грид
                 frm.Close();
 
             }
@@ -762,6 +765,7 @@ namespace SelreTo
 
                 MessageBox.Show("Данные сохранены !!!");
 
+                frm.Tag = "Saved";//Семафор для обновления таблици в грид
                 frm.Close();
 
             }
@@ -819,12 +823,10 @@ namespace SelreTo
                         TextBoxTh textbox = o as TextBoxTh;
 
                         f.sysRichTextBoxEvd1.SelectionStart = 0;
-                        // Find starts one past SelectionStart, so a placeholder at position 0 of
-                        // the document is never matched and stays in the text. Each match selects
-                        // the "[[[tag]]]" text and the next line replaces it. The search then goes
-                        // on from the caret left after the inserted value, so a value that itself
-                        // contains the placeholder is not searched again.
-                        while (f.sysRichTextBoxEvd1.Find("[[[" + o.Tag.ToString() + "]]]", f.sysRichTextBoxEvd1.SelectionStart + 1, RichTextBoxFinds.None) != -1)
+                        // Each match selects the "[[[tag]]]" text and the next line replaces it.
+                        // The search then goes on from the caret left after the inserted value, so
+                        // a value that itself contains the placeholder is not searched again.
+                        while (f.sysRichTextBoxEvd1.Find("[[[" + o.Tag.ToString() + "]]]", f.sysRichTextBoxEvd1.SelectionStart, RichTextBoxFinds.None) != -1)
                         {
                             f.sysRichTextBoxEvd1.SelectedText = textbox.textBox1.Text;
                         }
@@ -838,7 +840,7 @@ namespace SelreTo
                         f.sysRichTextBoxEvd1.SelectionStart = 0;
                         // Dates are written with DateTime.ToString() in the current culture, not
                         // in the database date format that ControlsRead uses.
-                        while (f.sysRichTextBoxEvd1.Find("[[[" + o.Tag.ToString() + "]]]", f.sysRichTextBoxEvd1.SelectionStart + 1, RichTextBoxFinds.None) != -1)
+                        while (f.sysRichTextBoxEvd1.Find("[[[" + o.Tag.ToString() + "]]]", f.sysRichTextBoxEvd1.SelectionStart, RichTextBoxFinds.None) != -1)
                         {
                             f.sysRichTextBoxEvd1.SelectedText = datetimepicker.dateTimePicker1.Value.ToString();
                         }
@@ -853,7 +855,7 @@ namespace SelreTo
                         f.sysRichTextBoxEvd1.SelectionStart = 0;
                         // The visible text of the lookup control is written into the document, not
                         // the stored ID kept in its Tag.
-                        while (f.sysRichTextBoxEvd1.Find("[[[" + o.Tag.ToString() + "]]]", f.sysRichTextBoxEvd1.SelectionStart + 1, RichTextBoxFinds.None) != -1)
+                        while (f.sysRichTextBoxEvd1.Find("[[[" + o.Tag.ToString() + "]]]", f.sysRichTextBoxEvd1.SelectionStart, RichTextBoxFinds.None) != -1)
                         {
                             f.sysRichTextBoxEvd1.SelectedText = textboxbutton.textBox1.Text;
                         }
@@ -888,9 +890,6 @@ namespace SelreTo
                         UpdateDB();
                         
                     }
-
-                    frm.Tag = "Saved";//Семафор для обновления таблици в грид
-
                 }
         
             }

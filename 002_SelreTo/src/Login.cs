@@ -35,7 +35,7 @@ namespace SelreTo
                 StreamWriter issw = null;
                 StreamReader isr = null;
 
-                // A new file has only four blank lines, so the fifth read (login) returns null.
+                // A new file has only four blank lines, so the fields keep their defaults.
                 if (!File.Exists(im))		//Если файла настроек нету , то создаём его с пустыми параметрами 
                 {
                     isfs = new FileStream(im, FileMode.Create, FileAccess.Write);
@@ -53,7 +53,11 @@ namespace SelreTo
                 isfs = new FileStream(im, FileMode.Open);
                 isr = new StreamReader(isfs);
 
-                tBServer.Text = isr.ReadLine();	//ID сервера
+                string Server = isr.ReadLine();	//ID сервера
+                if (Server != "" && Server != " ")
+                {
+                    tBServer.Text = Server;
+                }
 
                 string DB = isr.ReadLine();
                 if (DB != "" && DB != " ")
@@ -78,7 +82,7 @@ namespace SelreTo
                     catch { }
                 }
 
-                tBLogin.Text = isr.ReadLine();
+                tBLogin.Text = isr.ReadLine() ?? tBLogin.Text;
 
                 isr.Close();
                 isr.Dispose();

@@ -72,8 +72,10 @@ namespace SelreTo
                     // Добавляем вложение к сообщению.
                     message.Attachments.Add(data);
                 }
-                // отправляем письмо
-                client.Send(message);
+                // отправляем письмо; вложение и соединение закрываются после отправки
+                using (client)
+                using (message)
+                    client.Send(message);
 
                 return "Сообщение отправлено !!!";
             }

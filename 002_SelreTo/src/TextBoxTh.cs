@@ -189,6 +189,7 @@ namespace SelreTo
 					ucSS.rtf=UCDocPanel.Rtf;
 					ucSS.tag=this.Tag.ToString();
 					ucSS.ShowDialog();
+					ucSS.Dispose();
 				}
 				else if(UCDirPanel==null)
 				{
