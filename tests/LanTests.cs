@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using SelreTo;
 using Test;
 using Xunit;
@@ -79,12 +80,27 @@ namespace Tests
             server.Login();
             DocumentTests.Tables();
             DocumentTests.Design();
+            // A template too long to come in one read.
+            Local.Sql("UPDATE DocSysDocuments SET DocSysDocuments_Documents = CAST(CAST(DocSysDocuments_Documents AS TEXT) || replace(hex(zeroblob(50000)), '0', ' ') || 'END' AS BLOB)");
             DocPowerOfAttorneyNewEdit again = new DocPowerOfAttorneyNewEdit();
             again.Tag = new string[] { "DocPowerOfAttorney", "0" };
-            again.Show();
+            new Modals().Run(() => again.Show());
             Assert.Equal("till", Local.Field<DateTimePickerTh>(again, "DocPowerOfAttorneyPeriodOf").Tag);
             Assert.Contains("[[[till]]]", Modals.All<DocumentsPanelTh>(again).Single().Rtf);
+            Assert.EndsWith(" END", Modals.All<DocumentsPanelTh>(again).Single().Rtf);
             again.Close();
+        }
+
+        [Fact]
+        public void AUserSessionThatTheServerLostIsOpenedAgain()
+        {
+            server.Login();
+            Setings.con_Users.Close();
+            Thread.Sleep(500);
+            DocPowerOfAttorneyNewEdit form = new DocPowerOfAttorneyNewEdit();
+            form.Tag = new string[] { "DocPowerOfAttorney", "0" };
+            new Modals().Run(() => form.Show());
+            form.Close();
         }
 
         [Fact]

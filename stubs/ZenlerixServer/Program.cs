@@ -235,7 +235,10 @@ namespace ZenlerixServer
                 try
                 {
                     index = int.TryParse(name, out index) ? index : reader.GetOrdinal(name);
-                    return Convert.ToString(reader.GetValue(index));
+                    string value = Convert.ToString(reader.GetValue(index));
+                    // An empty value goes as " ", as the client's ParametersAdd sends one: after
+                    // a byte count of 0 the client would wait for bytes that never come.
+                    return value == "" ? " " : value;
                 }
                 catch (Exception)
                 {

@@ -140,7 +140,7 @@ namespace SelreTo.Zenlerix
                 throw new InvalidOperationException("Connections is Open !!!");
             }
 
-            if (IPStr == "" && LoginStr == "" && PasswordStr == "")
+            if (IPStr == "" || LoginStr == "" || PasswordStr == "")
             {
                 throw new InvalidOperationException("Fill all data (not fill: IP or Login or Password) !!!");
             }
@@ -193,7 +193,10 @@ namespace SelreTo.Zenlerix
                  else
                      if (strReceptionMessagesFromServer.IndexOf("aren't connected to the server or have been disconnected !!!") > 1)
                      {
+                         // Сеанс пользователя открываем заново и соединяемся ещё раз
                          Setings.con_Users.Open_Users();
+                         client.Close();
+                         Open();
                      }
                      else
                      {
@@ -211,7 +214,7 @@ namespace SelreTo.Zenlerix
                 throw new InvalidOperationException("Connections is Open !!!");
             }
 
-            if (IPStr == "" && LoginStr == "" && PasswordStr == "")
+            if (IPStr == "" || LoginStr == "" || PasswordStr == "")
             {
                 throw new InvalidOperationException("Fill all data (not fill: IP or Login or Password) !!!");
             }

@@ -56,14 +56,14 @@ namespace SelreTo.Zenlerix
 
         public void TransactionBegin()
         {
-            //Подключаемся к серверу
-            client = Conn.client;
-
             //Если соединения не открыто, то дальше не работаем.
             if (Conn == null || !Conn.ConnState)
             {
                 throw new System.InvalidOperationException("The connection must be open to call ExecuteReader");
             }
+
+            //Подключаемся к серверу
+            client = Conn.client;
 
             SendingMessageToServer("TransactionBegin");
             responseData = ReceptionMessagesFromServer(Setings.bit);
@@ -85,14 +85,14 @@ namespace SelreTo.Zenlerix
 
         public void TransactionCommit()
         {
-            //Подключаемся к серверу
-            client = Conn.client;
-
             //Если соединения не открыто, то дальше не работаем.
             if (Conn == null || !Conn.ConnState)
             {
                 throw new System.InvalidOperationException("The connection must be open to call ExecuteReader");
             }
+
+            //Подключаемся к серверу
+            client = Conn.client;
 
             SendingMessageToServer("TransactionCommit");
             responseData = ReceptionMessagesFromServer(Setings.bit);
@@ -108,14 +108,14 @@ namespace SelreTo.Zenlerix
 
         public void TransactionRollback()
         {
-            //Подключаемся к серверу
-            client = Conn.client;
-
             //Если соединения не открыто, то дальше не работаем.
             if (Conn == null || !Conn.ConnState)
             {
                 throw new System.InvalidOperationException("The connection must be open to call ExecuteReader");
             }
+
+            //Подключаемся к серверу
+            client = Conn.client;
 
             SendingMessageToServer("TransactionRollback");
             responseData = ReceptionMessagesFromServer(Setings.bit);

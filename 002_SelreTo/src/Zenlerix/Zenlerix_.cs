@@ -85,7 +85,7 @@ namespace SelreTo.Zenlerix
 				SendingMessageToServer(name, false);
 				long bit = Convert.ToInt64(ReceptionMessagesFromServer_String(Setings.bit));
 				SendingMessageToServer(bit.ToString(), false);
-				string ret = ReceptionMessagesFromServer_String(bit);
+				string ret = System.Text.Encoding.Unicode.GetString(ReceptionMessagesFromServer_Byte(bit));
 				if(ret == ". =-*/throw get 78577788R*7 34#$%FdDsh DfgwErts-=00irtf gdbs487 5d4*^ %hjl Klthrow .")
 				{
 					throw new InvalidOperationException("Возможно, поле указано не верно '" + name + "'");
@@ -102,7 +102,7 @@ namespace SelreTo.Zenlerix
 				SendingMessageToServer(i.ToString(), false);
 				long bit = Convert.ToInt64(ReceptionMessagesFromServer_String(Setings.bit));
 				SendingMessageToServer(bit.ToString(), false);
-				string ret = ReceptionMessagesFromServer_String(bit);
+				string ret = System.Text.Encoding.Unicode.GetString(ReceptionMessagesFromServer_Byte(bit));
 				if(ret == ". =-*/throw get 78577788R*7 34#$%FdDsh DfgwErts-=00irtf gdbs487 5d4*^ %hjl Klthrow .")
 				{
 					throw new InvalidOperationException("Возможно, поле указано не верно '" + i.ToString() + "'");
@@ -141,7 +141,7 @@ namespace SelreTo.Zenlerix
 				stream = client.GetStream();
 				stream.Write(data, 0, data.Length);
 
-				responseData = ReceptionMessagesFromServer_String(count);
+				responseData = System.Text.Encoding.Unicode.GetString(ReceptionMessagesFromServer_Byte(data.Length));
 
                 if (responseData == count.ToString())
                 {
@@ -166,6 +166,13 @@ namespace SelreTo.Zenlerix
 			data = new byte[bit];	
 			responseData = String.Empty;
 			bytes = stream.Read(data, 0, data.Length);
+			// Длина известна: значение может прийти частями, читаем до конца
+			int n = bytes;
+			while (n > 0 && bytes < data.Length)
+			{
+				n = stream.Read(data, bytes, data.Length - bytes);
+				bytes += n;
+			}
 			return data; 
 		}
 
@@ -283,11 +290,11 @@ namespace SelreTo.Zenlerix
 		//------Это костыль для файловой базы данных для режима (локальная сеть)------
 		private void ZenlerixSQL()
 		{
-			client = Conn.client;
 			if (Conn == null || Conn.ConnState == false)
 			{		
 				throw new InvalidOperationException("The connection must be open to call ExecuteReader");
 			}
+			client = Conn.client;
 
 			SendingMessageToServer("ZenlerixSQL",false);   
 			responseData = ReceptionMessagesFromServer(Setings.bit);
@@ -295,7 +302,7 @@ namespace SelreTo.Zenlerix
 			if (responseData == "ZenlerixSQL_OK" && Cmd != "" && Cmd_Send == false)
 			{
 				SendingMessageToServer(Cmd,true);
-				responseData = ReceptionMessagesFromServer(bit);
+				responseData = ReceptionMessagesFromServer(bit, true);
 				if(responseData != Cmd)
 				{
 					throw new InvalidOperationException(responseData);
@@ -311,10 +318,15 @@ namespace SelreTo.Zenlerix
 		///</summary>
 		public void ExecuteNonQuery()
 		{
-			client = Conn.client;
 			if (Conn == null || Conn.ConnState == false)
 			{		
 				throw new InvalidOperationException("The connection must be open to call ExecuteReader");
+			}
+			client = Conn.client;
+			// Текст команды, заданный до соединения, отправляем перед первым запросом
+			if (Cmd_Send == false && Cmd != "")
+			{
+				ZenlerixSQL();
 			}
 			SendingMessageToServer("ExecuteNonQuery",false);   
 
@@ -353,10 +365,15 @@ namespace SelreTo.Zenlerix
 		///</returns>
 		public ZenlerixDataReaderLan ExecuteReader()
 		{
-			client = Conn.client;
 			if (Conn == null || Conn.ConnState == false)
 			{		
 				throw new InvalidOperationException("The connection must be open to call ExecuteReader");
+			}
+			client = Conn.client;
+			// Текст команды, заданный до соединения, отправляем перед первым запросом
+			if (Cmd_Send == false && Cmd != "")
+			{
+				ZenlerixSQL();
 			}
 			SendingMessageToServer("ExecuteReader",false);    
 
@@ -395,10 +412,15 @@ namespace SelreTo.Zenlerix
 				}
 			}
 			
-			client = Conn.client;
 			if (Conn == null || Conn.ConnState == false)
 			{		
 				throw new InvalidOperationException("The connection must be open to call ExecuteReader");
+			}
+			client = Conn.client;
+			// Текст команды, заданный до соединения, отправляем перед первым запросом
+			if (Cmd_Send == false && Cmd != "")
+			{
+				ZenlerixSQL();
 			}
 			SendingMessageToServer("ParametersAdd",false);    
 
@@ -424,6 +446,11 @@ namespace SelreTo.Zenlerix
 			}
 			SendingMessageToServer_GetBytes(value,true);
 			responseData = ReceptionMessagesFromServer(Setings.bit);
+			if (responseData != "ParametersAdd_Value_OK")
+			{
+				string err_ParametersAdd = responseData;
+				throw new InvalidOperationException(err_ParametersAdd);
+			}
 		}
 
 		#region Работа с входными и выходными потоками
@@ -437,7 +464,7 @@ namespace SelreTo.Zenlerix
 				stream = client.GetStream();
 				stream.Write(data, 0, data.Length);
 
-				responseData = ReceptionMessagesFromServer(count);
+				responseData = ReceptionMessagesFromServer(data.Length, true);
 
                 if (responseData == count.ToString())
                 {
@@ -456,7 +483,7 @@ namespace SelreTo.Zenlerix
 				msg    = System.Text.Encoding.Unicode.GetBytes(message.Length.ToString());
 				stream.Write(msg, 0, msg.Length);
 
-				responseData = ReceptionMessagesFromServer(Setings.bit);
+				responseData = ReceptionMessagesFromServer(msg.Length, true);
 
                 if (responseData == message.Length.ToString())
                 {
@@ -466,11 +493,18 @@ namespace SelreTo.Zenlerix
 			stream.Write(message, 0, message.Length);
 		}
 				
-		private string ReceptionMessagesFromServer(long bit)
+		private string ReceptionMessagesFromServer(long bit, bool exact = false)
 		{
 			data = new byte[bit];			
 			responseData = String.Empty;
 			bytes = stream.Read(data, 0, data.Length);
+			// Эхо известной длины может прийти частями, читаем до конца
+			int n = bytes;
+			while (exact && n > 0 && bytes < data.Length)
+			{
+				n = stream.Read(data, bytes, data.Length - bytes);
+				bytes += n;
+			}
 			responseData = System.Text.Encoding.Unicode.GetString(data, 0, bytes);
 			return responseData;
 		}
