@@ -166,14 +166,19 @@ namespace SelreTo.Zenlerix
 			data = new byte[bit];	
 			responseData = String.Empty;
 			bytes = stream.Read(data, 0, data.Length);
-			// Длина известна: значение может прийти частями, читаем до конца
+			bytes = ReadRest(stream, data, bytes);
+			return data; 
+		}
+		// Длина известна: данные могут прийти частями, дочитываем остаток после первых bytes байт
+		internal static int ReadRest(NetworkStream stream, byte[] data, int bytes)
+		{
 			int n = bytes;
 			while (n > 0 && bytes < data.Length)
 			{
 				n = stream.Read(data, bytes, data.Length - bytes);
 				bytes += n;
 			}
-			return data; 
+			return bytes;
 		}
 
 		//------------ Вызов ошибки (сымитированный) ------
@@ -498,12 +503,10 @@ namespace SelreTo.Zenlerix
 			data = new byte[bit];			
 			responseData = String.Empty;
 			bytes = stream.Read(data, 0, data.Length);
-			// Эхо известной длины может прийти частями, читаем до конца
-			int n = bytes;
-			while (exact && n > 0 && bytes < data.Length)
+			// Эхо известной длины может прийти частями
+			if (exact)
 			{
-				n = stream.Read(data, bytes, data.Length - bytes);
-				bytes += n;
+				bytes = ZenlerixDataReaderLan.ReadRest(stream, data, bytes);
 			}
 			responseData = System.Text.Encoding.Unicode.GetString(data, 0, bytes);
 			return responseData;
