@@ -585,11 +585,11 @@ namespace SelreTo
 
                 #region Проверка есть ли таблицы в БД или нет, если нет создаем новую
 
-                // The count from zenlerix_master is 0 or 1 and decides between creating the table
+                // The count from sqlite_master is 0 or 1 and decides between creating the table
                 // and reconciling its columns.
                 int iTableCount = 0;
                 vCn.Open();
-                ZenlerixCommandExecute vCmd = new ZenlerixCommandExecute("SELECT COUNT(*) FROM zenlerix_master WHERE (type='table')and(tbl_name='"+table+"')", vCn);
+                ZenlerixCommandExecute vCmd = new ZenlerixCommandExecute("SELECT COUNT(*) FROM sqlite_master WHERE (type='table')and(tbl_name='"+table+"')", vCn);
                 ZenlerixDataReaderExecute vdr = vCmd.ExecuteReader();
                 if (vdr.Read())
                 {
