@@ -1,6 +1,6 @@
 // STAND-IN: a small replacement for the Zenlerix server, which can't be had. It is written from
-// what the client in SelreTo.Zenlerix (ZenlerixConnectionLan, Zenlerix_.cs,
-// ZenlerixTransactionLan.cs) sends and expects, and runs the SQL for real on SQLite files under
+// what the client in SelreTo.Zenlerix (ZenlerixConnectionLan, ZenlerixCommandLan,
+// ZenlerixTransactionLan) sends and expects, and runs the SQL for real on SQLite files under
 // its root folder through Mono.Data.Sqlite.
 //
 // Start: mono ZenlerixServer.exe <port> <login> <password> [root]   (listens on 127.0.0.1)
