@@ -875,8 +875,7 @@ namespace SelreTo
         }
         private void tBSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Char 13 is Enter.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 Search();
             }

@@ -210,8 +210,7 @@ namespace SelreTo
 
         private void tBPassword_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 13 is Enter.
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 Vxod(true);
             }

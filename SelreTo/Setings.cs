@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using SelreTo.Zenlerix;
 
 namespace SelreTo
 {
@@ -15,7 +16,7 @@ namespace SelreTo
         public static int LanPort = 13000;
         public static string Prava = "0";
         public static string Application_StartupPath = "";
-        public static SelreTo.Zenlerix.ZenlerixConnectionExecute con_Users = new SelreTo.Zenlerix.ZenlerixConnectionExecute(1, "zb");
+        public static ZenlerixConnectionExecute con_Users = new ZenlerixConnectionExecute(ZenlerixConnectionExecute.Conn.LanBase, "zb");
         public static long bit = 4096;  //размер буфера на чтение передачу файлов по сети (ZenlerixClient-ZenlerixServer)
         public static short Local_Or_Lan = -1;
         //0-русский

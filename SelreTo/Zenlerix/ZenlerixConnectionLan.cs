@@ -347,14 +347,14 @@ namespace SelreTo.Zenlerix
         {
             switch (Local_Or_Lan)
             {
-                case 0:
+                case Conn.LocalBase:
                     {
                         conLocal = new ZenlerixConnection("Data Source=" + Setings.Application_StartupPath + Zb + ";New=False;Version=3");
                         conLocal.Open();
                         ConnState = true;
                         break;
                     }
-                case 1:
+                case Conn.LanBase:
                     {
                         conLan = new ZenlerixConnectionLan(Setings.LanIP, Setings.LanPort, Setings.LanLogin, Setings.LanPassword, Zb);
                         conLan.Open();
@@ -381,13 +381,13 @@ namespace SelreTo.Zenlerix
         {
             switch (Local_Or_Lan)
             {
-                case 0:
+                case Conn.LocalBase:
                     {
                         conLocal.Close();
                         ConnState = false;
                         break;
                     }
-                case 1:
+                case Conn.LanBase:
                     {
                         conLan.Close();
                         ConnState = false;

@@ -21,10 +21,10 @@ namespace SelreTo.Zenlerix
 			// null.
 			switch(Cmd.Conn.Local_Or_Lan)
 			{
-				case 0:
+				case ZenlerixConnectionExecute.Conn.LocalBase:
 					this.drLocal = Cmd.cmdLocal.ExecuteReader() ;
 					break;
-				case 1:
+				case ZenlerixConnectionExecute.Conn.LanBase:
 					this.drLan = new ZenlerixDataReaderLan(Cmd.cmdLan);
 					break;
 			}
@@ -37,11 +37,11 @@ namespace SelreTo.Zenlerix
 			if(Cmd.Conn.ConnState)
 				switch(Cmd.Conn.Local_Or_Lan)
 				{
-					case 0:
+					case ZenlerixConnectionExecute.Conn.LocalBase:
 						if(drLocal.Read())
 							read = true;
 						break;
-					case 1:
+					case ZenlerixConnectionExecute.Conn.LanBase:
 						if(drLan.Read())
 							read = true;
 						break;
@@ -59,9 +59,9 @@ namespace SelreTo.Zenlerix
 				if(Cmd.Conn.ConnState)
 					switch(Cmd.Conn.Local_Or_Lan)
 					{
-						case 0:
+						case ZenlerixConnectionExecute.Conn.LocalBase:
 							return drLocal[name];
-						case 1:
+						case ZenlerixConnectionExecute.Conn.LanBase:
 							return drLan[name];
 					}
 				// Closed connection or unknown mode yields a single space, not null.
@@ -76,9 +76,9 @@ namespace SelreTo.Zenlerix
 				if(Cmd.Conn.ConnState)
 					switch(Cmd.Conn.Local_Or_Lan)
 					{
-						case 0:
+						case ZenlerixConnectionExecute.Conn.LocalBase:
 							return drLocal[i];
-						case 1:
+						case ZenlerixConnectionExecute.Conn.LanBase:
 							return drLan[i];
 					}
 				return " ";
@@ -93,14 +93,14 @@ namespace SelreTo.Zenlerix
 			if(Cmd.Conn.ConnState)
 				switch(Cmd.Conn.Local_Or_Lan)
 				{
-					case 0:
+					case ZenlerixConnectionExecute.Conn.LocalBase:
 						// A null buffer makes GetBytes return the field length, used to size the
 						// array.
 						resultBuffer = new byte[drLocal.GetBytes(i, 0, null, 0, int.MaxValue)];
 						drLocal.GetBytes(i, 0, resultBuffer, 0, resultBuffer.Length);
 						drLocal.GetBytes(i, 0, resultBuffer, 0, int.MaxValue);
 						return tempBuffer = resultBuffer;
-					case 1:
+					case ZenlerixConnectionExecute.Conn.LanBase:
 						return drLan.GetBytes(i);
 				}
 			return tempBuffer;
