@@ -839,7 +839,7 @@ namespace SelreTo
                 }
                 catch { }
                 dG.Visible = true;
-                MessageBox.Show(ec.Message.ToString());
+                MessageBox.Show(ec.Message);
             }
         }
         private void bRefresh_Click(object sender, EventArgs e)

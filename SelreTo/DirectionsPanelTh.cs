@@ -235,8 +235,7 @@ namespace SelreTo
                     if (ClearControlsValue)
                     {
                         // A DateTimePicker cannot be empty, so clearing means resetting it to now.
-                        DateTime now = DateTime.Now;
-                        tb.dateTimePicker1.Value = now;
+                        tb.dateTimePicker1.Value = DateTime.Now;
                         tb.dateTimePicker1.Tag = null;
                     }
                     if ((param[0] + "ID").ToUpper() == tb.UCDataField.ToUpper())

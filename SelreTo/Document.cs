@@ -378,8 +378,7 @@ namespace SelreTo {
             printFont = sysRichTextBoxEvd1.Font;
             m_PrintPageNumber = 1;
 
-            string yourTextData = sysRichTextBoxEvd1.Text;
-            m_myReader = new StringReader(yourTextData);
+            m_myReader = new StringReader(sysRichTextBoxEvd1.Text);
             // Margins are in hundredths of an inch: 1 inch left, half an inch on the other sides.
             Margins margins = new Margins(100, 50, 50, 50);
             printDocument1.DefaultPageSettings.Margins = margins;

@@ -84,7 +84,7 @@ namespace SelreTo
                     }
                     else
                     {
-                        ALControlName.Add(o.Name.ToString());
+                        ALControlName.Add(o.Name);
                         ALControlType.Add("TEXT");
                         // o.Tag must already hold the placeholder string. When it is null this
                         // line throws, and the exception reaches whichever caller started the
@@ -106,8 +106,7 @@ namespace SelreTo
                     //Присвоение пустот КОНТРОЛУ
                     if (ClearControlsValue == true)
                     {
-                        DateTime DT = DateTime.Now ;
-                        datetimepicker.dateTimePicker1.Value = DT;
+                        datetimepicker.dateTimePicker1.Value = DateTime.Now;
                         datetimepicker.dateTimePicker1.Tag = null;
                     }
 
@@ -125,7 +124,7 @@ namespace SelreTo
                     }
                     else
                     {
-                        ALControlName.Add(o.Name.ToString());
+                        ALControlName.Add(o.Name);
                         ALControlType.Add("DATE");
                         ALControlSS.Add(o.Tag.ToString());
                         ALControlDataField.Add(datetimepicker.UCDataField);
@@ -175,7 +174,7 @@ namespace SelreTo
                     }
                     else
                     {
-                        ALControlName.Add(o.Name.ToString());
+                        ALControlName.Add(o.Name);
                         ALControlType.Add("INTEGER");
                         ALControlSS.Add(o.Tag.ToString());
                         ALControlDataField.Add(textboxbutton.UCDataField);
@@ -266,11 +265,10 @@ namespace SelreTo
 
                     MessageBox.Show(com);
 
-                    byte[] pixels = null;
                     // The RTF text is stored as ASCII bytes. Characters outside ASCII become '?',
                     // but RTF normally escapes them already. The load path reads these bytes back
                     // with ASCII as well.
-                    pixels = Encoding.ASCII.GetBytes(Rtf);
+                    byte[] pixels = Encoding.ASCII.GetBytes(Rtf);
 
                     ZenlerixParameterExecute Param1 = new ZenlerixParameterExecute("@DocSysDocuments_Documents", DbType.Binary);
 
@@ -366,7 +364,6 @@ namespace SelreTo
                         return;
                     }
 
-                    param[0] = param[0];
                     param[1] = "0";
                     frm.Tag = param;
                 }
@@ -496,7 +493,7 @@ namespace SelreTo
                                     continue;
 
                                 //Формируем запрос для заполнения поля из справочника
-                                string com2 = "SELECT " + textboxbutton.UCDirDataFieldName + " FROM " + textboxbutton.UCDirection + " WHERE " + textboxbutton.UCDirection + "ID=" + ToSqlInteger(textboxbutton.textBox1.Tag); ;
+                                string com2 = "SELECT " + textboxbutton.UCDirDataFieldName + " FROM " + textboxbutton.UCDirection + " WHERE " + textboxbutton.UCDirection + "ID=" + ToSqlInteger(textboxbutton.textBox1.Tag);
 
                                 //Считываем данные с таблицы
                                 con110.Open();

@@ -24,7 +24,7 @@ namespace SelreTo
         {
             try
             {
-                Setings.Application_StartupPath = Setings.Application_StartupPath = Application.StartupPath;
+                Setings.Application_StartupPath = Application.StartupPath;
                 string iml = Setings.Application_StartupPath + "\\Set";
                 string im = Setings.Application_StartupPath + "\\Set\\set.tn";	//Путь к файлу настроек
                 if (!Directory.Exists(iml))		//Если папки Set нет , то создать  папку Set

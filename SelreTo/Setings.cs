@@ -53,9 +53,9 @@ namespace SelreTo
         {
             // Only an exact match of this server text skips the extra wording and the mail step
             // below.
-            if ("SERVER: Transaction is active. Try to keep the data later. \n Транзакция активна. Попробуйте сохранить позже." == ex.Message.ToString())
+            if ("SERVER: Transaction is active. Try to keep the data later. \n Транзакция активна. Попробуйте сохранить позже." == ex.Message)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
                 return;
             }
             else if (mess != "")
@@ -66,7 +66,7 @@ namespace SelreTo
                 if (MessFull)
                     MessageBox.Show("Сообщение об ошибке будет отправлено на e-mail errors@mail.example. \n Message №1: \n " + mess + " \n Message №2: \n " + ex.ToString());
                 else
-                    MessageBox.Show("\n Message №1: \n " + mess + " \n Message №2: \n " + ex.Message.ToString());
+                    MessageBox.Show("\n Message №1: \n " + mess + " \n Message №2: \n " + ex.Message);
 
             }
             else
@@ -74,7 +74,7 @@ namespace SelreTo
                 if (MessFull)
                     MessageBox.Show("Сообщение об ошибке будет отправлено на e-mail errors@mail.example. \n " + mess + " \n Message №2: \n " + ex.ToString());
                 else
-                    MessageBox.Show(ex.Message.ToString());
+                    MessageBox.Show(ex.Message);
             }
 
             // Runs after the dialog is closed, and the result text of Send is shown in a second

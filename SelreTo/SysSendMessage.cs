@@ -60,15 +60,14 @@ namespace SelreTo
                 // check, and the resulting Attachment error comes back as returned text.
                 if (pachFile != "")
                 {
-                    string file = pachFile;
                     // Создаем вложение
-                    Attachment data = new Attachment(file, MediaTypeNames.Application.Octet);
+                    Attachment data = new Attachment(pachFile, MediaTypeNames.Application.Octet);
                     // Добавляем информацию для файла
                     ContentDisposition disposition = data.ContentDisposition;
                     // Copies the file's own timestamps into the attachment's content disposition.
-                    disposition.CreationDate = System.IO.File.GetCreationTime(file);
-                    disposition.ModificationDate = System.IO.File.GetLastWriteTime(file);
-                    disposition.ReadDate = System.IO.File.GetLastAccessTime(file);
+                    disposition.CreationDate = System.IO.File.GetCreationTime(pachFile);
+                    disposition.ModificationDate = System.IO.File.GetLastWriteTime(pachFile);
+                    disposition.ReadDate = System.IO.File.GetLastAccessTime(pachFile);
                     // Добавляем вложение к сообщению.
                     message.Attachments.Add(data);
                 }

@@ -389,8 +389,7 @@ namespace SelreTo.Zenlerix
 			}
 			else
 			{
-				string err_ExecuteReader = responseData;
-				throw new InvalidOperationException(err_ExecuteReader);
+				throw new InvalidOperationException(responseData);
 			}
 		}
 
@@ -399,13 +398,13 @@ namespace SelreTo.Zenlerix
 		{
 			if(value == null)
 			{
-                throw new InvalidOperationException("Пустой набор данных !!! \n Параметр: " + param.mpPole.ToString());
+                throw new InvalidOperationException("Пустой набор данных !!! \n Параметр: " + param.mpPole);
 			}
 			if(value.Length == 0)
 			{
 				if ((param.mpDbType != DbType.String) && (param.mpDbType != DbType.Double))
 				{
-					throw new InvalidOperationException("Пустой набор данных !!! \n Параметр: " + param.mpPole.ToString());
+					throw new InvalidOperationException("Пустой набор данных !!! \n Параметр: " + param.mpPole);
 				}
 				//Дополнение пустого набора данных неизвестно каким типом
 				switch(param.mpDbType)
@@ -432,29 +431,25 @@ namespace SelreTo.Zenlerix
 			responseData = ReceptionMessagesFromServer(Setings.bit);
 			if (responseData != "ParametersAdd_OK")
 			{
-				string err_ParametersAdd = responseData;
-				throw new InvalidOperationException(err_ParametersAdd);
+				throw new InvalidOperationException(responseData);
 			}
 			SendingMessageToServer(param.mpPole,false);  
 			responseData = ReceptionMessagesFromServer(Setings.bit);
 			if (responseData != param.mpPole + "_OK")
 			{
-				string err_ParametersAdd = responseData;
-				throw new InvalidOperationException(err_ParametersAdd);
+				throw new InvalidOperationException(responseData);
 			}
 			SendingMessageToServer(param.mpDbType.ToString(),false); 
 			responseData = ReceptionMessagesFromServer(Setings.bit);
 			if (responseData != param.mpDbType.ToString() + "_OK")
 			{
-				string err_ParametersAdd = responseData;
-				throw new InvalidOperationException(err_ParametersAdd);
+				throw new InvalidOperationException(responseData);
 			}
 			SendingMessageToServer_GetBytes(value,true);
 			responseData = ReceptionMessagesFromServer(Setings.bit);
 			if (responseData != "ParametersAdd_Value_OK")
 			{
-				string err_ParametersAdd = responseData;
-				throw new InvalidOperationException(err_ParametersAdd);
+				throw new InvalidOperationException(responseData);
 			}
 		}
 

@@ -172,7 +172,7 @@ namespace SelreTo.Zenlerix
             
             if (ReceptionMessagesFromServer(Setings.bit) == "Authentification_Password_OK")
             {
-                SendingMessageToServer(ZbStr.ToString());
+                SendingMessageToServer(ZbStr);
             }
             else
             {

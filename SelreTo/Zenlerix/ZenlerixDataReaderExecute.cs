@@ -88,7 +88,6 @@ namespace SelreTo.Zenlerix
 		public byte[] GetBytes(int i)
 		{
 			byte[] resultBuffer = null;
-			byte[] tempBuffer = null;
 
 			if(Cmd.Conn.ConnState)
 				switch(Cmd.Conn.Local_Or_Lan)
@@ -99,11 +98,11 @@ namespace SelreTo.Zenlerix
 						resultBuffer = new byte[drLocal.GetBytes(i, 0, null, 0, int.MaxValue)];
 						drLocal.GetBytes(i, 0, resultBuffer, 0, resultBuffer.Length);
 						drLocal.GetBytes(i, 0, resultBuffer, 0, int.MaxValue);
-						return tempBuffer = resultBuffer;
+						return resultBuffer;
 					case ZenlerixConnectionExecute.Conn.LanBase:
 						return drLan.GetBytes(i);
 				}
-			return tempBuffer;
+			return null;
 		}
 	}
 }

@@ -28,12 +28,12 @@ namespace SelreTo.Zenlerix
             {
                 switch (Conn.Local_Or_Lan)
                 {
-                    case SelreTo.Zenlerix.ZenlerixConnectionExecute.Conn.LocalBase:
+                    case ZenlerixConnectionExecute.Conn.LocalBase:
                         // Only the networked branch calls TransactionBegin after construction; the
                         // local branch relies on the constructor alone.
                         transLocal = new ZenlerixTransaction(Conn.conLocal);
                         break;
-                    case SelreTo.Zenlerix.ZenlerixConnectionExecute.Conn.LanBase:
+                    case ZenlerixConnectionExecute.Conn.LanBase:
                         transLan = new ZenlerixTransactionLan(Conn.conLan);
                         transLan.TransactionBegin();
                         break;
@@ -47,12 +47,12 @@ namespace SelreTo.Zenlerix
             {
                 switch (Conn.Local_Or_Lan)
                 {
-                    case SelreTo.Zenlerix.ZenlerixConnectionExecute.Conn.LocalBase:
+                    case ZenlerixConnectionExecute.Conn.LocalBase:
                         // transLocal is set only by TransactionBegin, so committing or rolling
                         // back a local connection before beginning throws NullReferenceException.
                         transLocal.Commit();
                         break;
-                    case SelreTo.Zenlerix.ZenlerixConnectionExecute.Conn.LanBase:
+                    case ZenlerixConnectionExecute.Conn.LanBase:
                         transLan.TransactionCommit();
                         break;
                 }
@@ -65,10 +65,10 @@ namespace SelreTo.Zenlerix
             {
                 switch (Conn.Local_Or_Lan)
                 {
-                    case SelreTo.Zenlerix.ZenlerixConnectionExecute.Conn.LocalBase:
+                    case ZenlerixConnectionExecute.Conn.LocalBase:
                         transLocal.Rollback();
                         break;
-                    case SelreTo.Zenlerix.ZenlerixConnectionExecute.Conn.LanBase:
+                    case ZenlerixConnectionExecute.Conn.LanBase:
                         transLan.TransactionRollback();
                         break;
                 }

@@ -47,7 +47,7 @@ namespace SelreTo.Zenlerix
 
                 }
 
-                Conn = (ZenlerixConnectionLan)value;
+                Conn = value;
                 // The client is shared with the connection. Begin, Commit and Rollback each fetch
                 // it again before sending.
                 client = Connection.client;//получаем клиента со стороны соединения
