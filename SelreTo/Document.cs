@@ -364,11 +364,11 @@ namespace SelreTo {
                     fileName += ".doc";
                 }
                 sysRichTextBoxEvd1.SaveFile(fileName, RichTextBoxStreamType.RichText);
-                var processStartInfo = new System.Diagnostics.Process();
-                processStartInfo.StartInfo.FileName = fileName;
-                processStartInfo.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
+                var process = new System.Diagnostics.Process();
+                process.StartInfo.FileName = fileName;
+                process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
                 // Opens the saved file with whatever program the shell associates with ".doc".
-                processStartInfo.Start();
+                process.Start();
             }
         }
 

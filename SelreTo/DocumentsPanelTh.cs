@@ -268,12 +268,12 @@ namespace SelreTo
                     // The RTF text is stored as ASCII bytes. Characters outside ASCII become '?',
                     // but RTF normally escapes them already. The load path reads these bytes back
                     // with ASCII as well.
-                    byte[] pixels = Encoding.ASCII.GetBytes(Rtf);
+                    byte[] rtfBytes = Encoding.ASCII.GetBytes(Rtf);
 
                     ZenlerixParameterExecute Param1 = new ZenlerixParameterExecute("@DocSysDocuments_Documents", DbType.Binary);
 
                     ZenlerixCommandExecute Icom = new ZenlerixCommandExecute(com, con);
-                    Icom.ParametersAdd(Param1, pixels );
+                    Icom.ParametersAdd(Param1, rtfBytes );
 
                     Icom.ExecuteNonQuery();
 
@@ -405,12 +405,12 @@ namespace SelreTo
                 ZenlerixDataReaderExecute Reader2 = Com2.ExecuteReader();
                 while (Reader2.Read())
                 {
-                    byte[] bmp = Reader2.GetBytes(0);
+                    byte[] rtfBytes = Reader2.GetBytes(0);
                     // Any blob of 8 bytes or less is ignored. When there are several rows, the
                     // last long enough row wins.
-                    if (bmp.Length > 8)
+                    if (rtfBytes.Length > 8)
                     {
-                        Rtf = Encoding.ASCII.GetString(bmp);
+                        Rtf = Encoding.ASCII.GetString(rtfBytes);
                     }
                 }
                 //------------------------------------------------------------------
